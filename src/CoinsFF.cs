@@ -1,0 +1,173 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+/// <summary>
+/// Coin bar and stars on the end-of-level screen. Coins are stored in PlayerPrefs under
+/// Constants.totalCoinsFF.
+/// </summary>
+public class CoinsFF : MonoBehaviour {
+
+
+    private static CoinsFF instance;
+    public UiManagerFF uiManagerFF;
+	public int totalcoins;
+    public float levelTotalCustomers;
+    public float percentageOfBar;
+    public int customerCount;
+    public Sprite star;
+    public int numberOfStarsAchieved;
+
+    public AudioClip addCoinsSound;
+    public AudioSource addCoinsSource;
+    public bool isSoundOn;
+
+    public static CoinsFF Instance {
+        get {
+            if(instance == null) {
+                instance = FindObjectOfType<CoinsFF>();
+            }
+            return instance;
+        }
+    }
+    // Use this for initialization
+    void Start () {
+
+
+        // The defaults here differ from the rest of the code: coins default to 1, and sound
+        // defaults to off, while other classes default it to on.
+        totalcoins = PlayerPrefs.GetInt(Constants.totalCoinsFF, 1);
+
+        transform.GetChild(0).GetChild(0).GetComponent<Text>().text = (totalcoins).ToString();
+
+        int getSoundValue = PlayerPrefs.GetInt(Constants.soundSource, 0);
+        if (getSoundValue == 1)
+            isSoundOn = true;
+        else
+            isSoundOn = false;
+
+    }
+	
+	/// <summary>
+	/// information is {total orders, orders completed, level coins}. Completing at least half the
+	/// orders pays the full level coins; otherwise it pays half, rounded down by integer division,
+	/// so 25 becomes 12. A total of zero orders makes the percentage NaN, and the half rate then
+	/// applies.
+	/// </summary>
+	public void addCoins (int[] information) {
+
+        float totalOrders = (float) information[0];
+        float ordersCompleted = (float)information[1];
+        int levelCoins = information[2];
+        int customerSatisfactionCalculations;
+        int coinsAfterCalculation = 0;
+        
+
+        // coins calculations....
+        float customerPercentage = ((float)ordersCompleted / (float)totalOrders) * 100;
+        if (customerPercentage >= 50)
+        {
+            coinsAfterCalculation = levelCoins;
+        }
+        else
+        {
+            customerSatisfactionCalculations = levelCoins / 2;
+            coinsAfterCalculation = customerSatisfactionCalculations;
+        }
+
+        if (isSoundOn)
+        {
+            addCoinsSource.PlayOneShot(addCoinsSound, 1f);
+        }
+
+        
+        // Each call adds to the bar. Worked example: 100 coins with 10 customers gives 100/10/10 =
+        // 1, a full bar.
+        barFillCalculation(coinsAfterCalculation);
+       
+
+        customerCount = uiManagerFF.getCustomerCounterUM();
+        calculateStars(customerCount);
+        totalcoins = PlayerPrefs.GetInt(Constants.totalCoinsFF, 0);
+        totalcoins += coinsAfterCalculation;
+        PlayerPrefs.SetInt(Constants.totalCoinsFF, totalcoins);
+        // The coins from this level are saved separately from the total.
+        PlayerPrefs.SetInt("LevelCoins", coinsAfterCalculation);
+
+        showCoins();
+	}
+
+    public void setTotalCustomers(int totalCustomers)
+    {
+        levelTotalCustomers = totalCustomers;
+    }
+
+	
+	/// <summary>
+	/// Scoring: at most half the customers (rounded down) earns 1 star, more than half earns 2, and
+	/// all of them earns 3. Earlier star sprites stay as they were, so with 10 customers, serving 6
+	/// lights only the second star image.
+	/// </summary>
+	public void calculateStars (int customerCounter) {
+        int totalCustomers = (int)levelTotalCustomers / 2;
+        if (customerCounter <= totalCustomers)
+        {
+            transform.GetChild(0).GetChild(1).GetComponent<Image>().sprite = star;
+            numberOfStarsAchieved = 1;
+        }
+        if (customerCounter > totalCustomers)
+        {
+            transform.GetChild(0).GetChild(2).GetComponent<Image>().sprite = star;
+            numberOfStarsAchieved = 2;
+        }
+
+        if (customerCounter == levelTotalCustomers)
+        {
+            transform.GetChild(0).GetChild(3).GetComponent<Image>().sprite = star;
+            numberOfStarsAchieved = 3;
+        }
+	}
+
+    public int returnAchievedStars()
+    {
+        
+        return numberOfStarsAchieved ;
+    }
+
+    public void barFillCalculation(int coins)
+    {
+        int levelCoins = coins;
+        float satisfiedCoins = coins / 10f;
+        float percentageOfEach = satisfiedCoins / levelTotalCustomers;
+
+        percentageOfBar = percentageOfBar + percentageOfEach;
+
+        transform.GetChild(0).GetComponent<Image>().fillAmount= percentageOfBar;
+    }
+    public void showCoins()
+    {
+        Animation anims = transform.GetChild(1).GetComponent<Animation>();
+        string textAnimClip = anims["Coin Bar"].name;
+        anims.Play(textAnimClip);
+        totalcoins = PlayerPrefs.GetInt(Constants.totalCoinsFF, 0);
+        transform.GetChild(0).GetChild(0).GetComponent<Text>().text = (totalcoins).ToString();
+    }
+
+    public void updateThings()
+    {
+        StartCoroutine(waitForUpdateCoins(2f));
+    }
+    /// <summary>
+    /// Waits 2 seconds before reporting the level as complete, giving the coin animations time to
+    /// play.
+    /// </summary>
+    IEnumerator waitForUpdateCoins(float time)
+    {
+        yield return new WaitForSeconds(time);        
+        uiManagerFF.levelCompletedUM();
+        StopCoroutine("waitForUpdateCoins");
+    }
+	void Update () {
+	
+	}
+}
