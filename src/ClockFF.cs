@@ -33,6 +33,9 @@ public class ClockFF : MonoBehaviour {
 	
     public void startTimer(int levelTime)
     {
+        // A clock stopped at the end of the last play runs again.
+        StopAllCoroutines();
+        stopTime = false;
         orderTime = levelTime;
         // One minute is taken off at the start because runTimer counts that first minute in
         // seconds. A level time of 3 shows "2:" and then 59, 58 and so on.

@@ -39,7 +39,7 @@ public class Coins : MonoBehaviour
 	{
 		totalcoins = PlayerPrefs.GetInt(Constants.totalCoins, 1);
 		this.gameObject.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = totalcoins.ToString();
-		int soundWasOn = PlayerPrefs.GetInt(Constants.soundSource, 0);
+		int soundWasOn = PlayerPrefs.GetInt(Constants.soundSource, 1);
 
 		if(soundWasOn == 1)
 		{

@@ -34,13 +34,12 @@ public class CoinsFF : MonoBehaviour {
     void Start () {
 
 
-        // The defaults here differ from the rest of the code: coins default to 1, and sound
-        // defaults to off, while other classes default it to on.
+        // Coins default to 1 here; sound defaults to on, as in the other classes.
         totalcoins = PlayerPrefs.GetInt(Constants.totalCoinsFF, 1);
 
         transform.GetChild(0).GetChild(0).GetComponent<Text>().text = (totalcoins).ToString();
 
-        int getSoundValue = PlayerPrefs.GetInt(Constants.soundSource, 0);
+        int getSoundValue = PlayerPrefs.GetInt(Constants.soundSource, 1);
         if (getSoundValue == 1)
             isSoundOn = true;
         else
@@ -99,6 +98,9 @@ public class CoinsFF : MonoBehaviour {
 
     public void setTotalCustomers(int totalCustomers)
     {
+        // A new play starts with an empty bar and no stars.
+        percentageOfBar = 0;
+        numberOfStarsAchieved = 0;
         levelTotalCustomers = totalCustomers;
     }
 

@@ -104,6 +104,15 @@ public class FFGameManager : MonoBehaviour
 	//function to call level seleced
 	public void levelSelectedGM(int selectedLevel, int [] levelInfo)
 	{
+		// A level played again starts afresh: the last play's counters, customers and pending
+		// arrivals are cleared.
+		customerCounter = 0;
+		servedCustomers = 0;
+		updateCutomerCounter = 0;
+		isTimeOut = false;
+		CancelInvoke ();
+		StopAllCoroutines ();
+		orderManagerFF.clearOrdersOM ();
 		totalCustomers = levelInfo[0];
 		timeOfLevel = levelInfo[1];
 		miniEarn=levelInfo[2];
@@ -196,8 +205,8 @@ public class FFGameManager : MonoBehaviour
 	//function to defind the trigger tags here according the need
 	public void itemHasBeenDropedGM(GameObject dropedItem)
 	{
-		// The trigger is always reset to 0 just above, so only the plate check runs here; the
-		// other branches never run from this method.
+		// Each check that cannot take the item sets the trigger to the next number, so the item
+		// goes on from the plates to the customers, the bin and finally back to its place.
 		setTriggerOfGameManager = 0;
 
 		if (setTriggerOfGameManager == 0) 
@@ -306,9 +315,9 @@ public class FFGameManager : MonoBehaviour
 		setCullingMaskOutOfParticles ();
 
 		print("servedCustomers"+servedCustomers);
-		// Time-out, or zero customers served, counts as a failed level even if some coins were
-		// earned.
-		if (this.isTimeOut||servedCustomers==0) 
+		// Time-out, or zero customers served (customers who left count in servedCustomers, not
+		// here), counts as a failed level even if some coins were earned.
+		if (this.isTimeOut||updateCutomerCounter==0) 
 		{
 			print ("over");
 			levelManagerFF.levelFailLM (LevelInfoInArray);

@@ -191,8 +191,12 @@ public class GameOverFF : MonoBehaviour {
 
 	public void PlayAgain()
 	{
-		// Same four-entry layout LevelFF.StartGame builds; the final 0 is passed through
-		// unchanged.
+		// The level just played gives its customers, time and earning again, in the same
+		// four-entry layout LevelFF.StartGame builds; the final 0 is passed through unchanged.
+		LevelFF level = levelManagerFF.levels[int.Parse (PlayerPrefs.GetString("Restart"))].GetComponent<LevelFF> ();
+		totalCustomerss = level.totalCustomers;
+		timeOfLevel = level.timeOfLevel;
+		minimumEarning = level.minimumEarning;
 		int[] levelInfo = { totalCustomerss, timeOfLevel, minimumEarning, 0 };
 		// "Restart" holds the level tag saved by LevelFF.StartGame; int.Parse throws if it was
 		// never set.
@@ -360,5 +364,6 @@ public class GameOverFF : MonoBehaviour {
 	public void WatchVideoToEarnFiftyCoins()
 	{
 		print ("yes");
+		AdsManager.ShowRewardedVideo (RewardAfterVideo);
 	}
 }

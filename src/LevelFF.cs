@@ -73,6 +73,10 @@ public class LevelFF : MonoBehaviour {
 
 	public void unlockItem()
 	{
+		foreach (GameObject item in itemsForUnlock)
+		{
+			item.SetActive (true);
+		}
 	}
 
 	void StartGame()

@@ -22,8 +22,6 @@ public class PauseScriptFF : MonoBehaviour {
     public int totalCustomers;
     // Use this for initialization
     void Start () {
-		// This design event is sent when the script starts, not when pause is pressed.
-		GameAnalyticsSDK.GameAnalytics.NewDesignEvent ("Pause");
 		int getSoundValue = PlayerPrefs.GetInt(Constants.soundSource, 1);
         if (getSoundValue == 1)
         {
@@ -38,6 +36,7 @@ public class PauseScriptFF : MonoBehaviour {
 	
 	public void pauseButtonClicked () {
         Debug.Log("pause");
+        GameAnalyticsSDK.GameAnalytics.NewDesignEvent ("Pause");
         pauseDialogue.transform.parent.gameObject.SetActive(true);
 
         if (isSoundOn)
@@ -123,6 +122,13 @@ public class PauseScriptFF : MonoBehaviour {
 	}
 
 	public void PlayAgain () {
+		// The level just played starts again with its own customers, time and earning, and time
+		// runs again after the pause.
+		Time.timeScale = 1;
+		LevelFF level = levelManagerFF.levels[int.Parse (PlayerPrefs.GetString("Restart"))].GetComponent<LevelFF> ();
+		totalCustomerss = totalCustomers = level.totalCustomers;
+		timeOfLevel = level.timeOfLevel;
+		minimumEarning = level.minimumEarning;
 		int[] temArr = { totalCustomerss, timeOfLevel, minimumEarning, 0 };
 
 		// The "Restart" pref must hold an integer string, or int.Parse throws.

@@ -37,8 +37,6 @@ public class TrashFF : MonoBehaviour {
     {
         if (other.transform.name != "cake plate")
         {
-            // Plates open the lid on enter, but the exit check skips plates, so a plate dragged
-            // away leaves the lid open and the trash armed.
             if ((other.GetComponent<ItemSpecificationsFF>().isCooked) || (other.GetComponent<ItemSpecificationsFF>().isBurned) || other.GetComponent<ItemSpecificationsFF>().isPlate)
             {
                 transform.GetComponent<Image>().sprite = trashLids[0];
@@ -61,7 +59,7 @@ public class TrashFF : MonoBehaviour {
     {
         if (other.transform.name != "cake plate")
         {
-            if ((other.GetComponent<ItemSpecificationsFF>().isCooked) || (other.GetComponent<ItemSpecificationsFF>().isBurned))
+            if ((other.GetComponent<ItemSpecificationsFF>().isCooked) || (other.GetComponent<ItemSpecificationsFF>().isBurned) || other.GetComponent<ItemSpecificationsFF>().isPlate)
             {
                 transform.GetComponent<Image>().sprite = trashLids[1];
                 isTrashTrigger = false;

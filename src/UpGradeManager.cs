@@ -832,6 +832,7 @@ public class UpGradeManager : MonoBehaviour
     }
     public void WatchVideoToEarnFiftyCoins()
     {
+        AdsManager.ShowRewardedVideo(RewardAfterVideo);
     }
 
     /// <summary>

@@ -1,0 +1,56 @@
+// Stands in for Unity's UI (UnityEngine.UI), UnityEngine.Events, UnityEngine.EventSystems and the
+// UnityEngine.SceneManagement namespace.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    public class Graphic : Behaviour { public Color color = Color.white; }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite;
+        float fill = 1;
+        public float fillAmount { get => fill; set => fill = Math.Clamp(value, 0f, 1f); }
+        public void SetNativeSize() { }
+    }
+
+    public class Text : Graphic { public string text = ""; }
+
+    public class Button : Behaviour
+    {
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+        [Serializable] public class ButtonClickedEvent : UnityEvent { }
+    }
+}
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    [Serializable]
+    public class UnityEvent
+    {
+        List<UnityAction> calls = new List<UnityAction>();
+        public void AddListener(UnityAction call) => calls.Add(call);
+        public void RemoveListener(UnityAction call) => calls.RemoveAll(c => c == call);
+        public void RemoveAllListeners() => calls.Clear();
+        public void Invoke() { foreach (var c in calls.ToArray()) c(); }
+        internal UnityEvent Copy() { var e = (UnityEvent)MemberwiseClone(); e.calls = new List<UnityAction>(calls); return e; }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public interface IEventSystemHandler { }
+    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
+    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+    public class PointerEventData { public Vector2 position; }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    internal static class SceneManagementNamespace { }
+}
