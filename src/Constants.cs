@@ -36,7 +36,7 @@ public static class Constants
 	public const int pickTimeOfSteak = 10;
 	public const int cookingfTimeOfFries = 5;
 	public const int fillingTimeOfGlass = 4;
-	public const int waitingTimeOfCustomer = 60;
+	public const int waitingTimeOfCustomer = 120;
 	public const int customerLooks = 4;
 	public const int trashedCoins = 5;
 }

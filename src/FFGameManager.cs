@@ -315,9 +315,9 @@ public class FFGameManager : MonoBehaviour
 		setCullingMaskOutOfParticles ();
 
 		print("servedCustomers"+servedCustomers);
-		// Time-out, or zero customers served (customers who left count in servedCustomers, not
-		// here), counts as a failed level even if some coins were earned.
-		if (this.isTimeOut||updateCutomerCounter==0) 
+		// Time-out, or zero customers served, counts as a failed level even if some coins were
+		// earned.
+		if (this.isTimeOut||servedCustomers==0) 
 		{
 			print ("over");
 			levelManagerFF.levelFailLM (LevelInfoInArray);
