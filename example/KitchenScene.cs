@@ -106,7 +106,7 @@ public static class KitchenScene
 			move.from = new Vector2(0, 4);
 			move.to = new Vector2(0, 2);
 			GameObject handObject = image.gameObject;
-			move.completeAction.AddListener(() => handObject.SetActive(false));
+			move.completeAction.AddPersistentListener(() => handObject.SetActive(false));
 			return handObject;
 		};
 		gm.pattyHand = hand("Patty Hand");
@@ -522,7 +522,7 @@ public static class KitchenScene
 			out shop.friesUpgradeButton, out shop.friesMachinePrice, out shop.friesMachineUpgradeDots);
 		Upgrade(shop.ingredientMenu, "Burger", shop.burgerUpdatePrices = new[] { 50, 100, 150 }, () => shop.IngredientUpgradeItems("Burger"),
 			out shop.burgerUpgradeButton, out shop.burgerPrice, out shop.burgerUpgradeDots);
-		Upgrade(shop.ingredientMenu, "Hot Dog", shop.hotDogUpdatePrices = new[] { 50, 100, 150 }, () => shop.IngredientUpgradeItems("Hot Dog"),
+		Upgrade(shop.ingredientMenu, "Hot Dog", shop.hotDogUpdatePrices = new[] { 50, 100, 150 }, () => shop.IngredientUpgradeItems("HotDog"),
 			out shop.hotDogUpgradeButton, out shop.hotDogPrice, out shop.hotDogUpgradeDots);
 		Upgrade(shop.ingredientMenu, "Juice", shop.juiceUpdatePrices = new[] { 50, 100, 150 }, () => shop.IngredientUpgradeItems("Juice"),
 			out shop.juiceUpgradeButton, out shop.juicePrice, out shop.juiceUpgradeDots);

@@ -113,6 +113,7 @@ public class FFGameManager : MonoBehaviour
 		CancelInvoke ();
 		StopAllCoroutines ();
 		orderManagerFF.clearOrdersOM ();
+		uiManagerFF.upDateCustomerUM (0);
 		totalCustomers = levelInfo[0];
 		timeOfLevel = levelInfo[1];
 		miniEarn=levelInfo[2];
@@ -451,6 +452,10 @@ public class FFGameManager : MonoBehaviour
 	IEnumerator loadSecondCutomer(int time)
 	{
 		yield return new WaitForSeconds(time);
+		// Customers served early bring the next ones sooner, so this one comes only while the
+		// level still has customers to come.
+		if (totalCustomers <= customerCounter)
+			yield break;
 		int randomNumber = UnityEngine.Random.Range(0, this.randomNumberForSelectOrder);
 		//countig the customer
 		customerCounter++;
@@ -464,6 +469,10 @@ public class FFGameManager : MonoBehaviour
 	IEnumerator loadThirdCutomer(int time)
 	{
 		yield return new WaitForSeconds(time);
+		// Customers served early bring the next ones sooner, so this one comes only while the
+		// level still has customers to come.
+		if (totalCustomers <= customerCounter)
+			yield break;
 
 		int randomNumber = UnityEngine.Random.Range(0, this.randomNumberForSelectOrder);
 		//countig the customer
@@ -476,6 +485,10 @@ public class FFGameManager : MonoBehaviour
 	IEnumerator loadForthCutomer(int time)
 	{
 		yield return new WaitForSeconds(time);
+		// Customers served early bring the next ones sooner, so this one comes only while the
+		// level still has customers to come.
+		if (totalCustomers <= customerCounter)
+			yield break;
 		int randomNumber = UnityEngine.Random.Range(0, this.randomNumberForSelectOrder);
 		//countig the customer
 		customerCounter++;
@@ -505,6 +518,8 @@ public class FFGameManager : MonoBehaviour
 		// than once.
 		if (Input.GetKey (KeyCode.Escape)) 
 		{
+			// Time may be frozen by the pause menu, and timeScale outlasts the scene load.
+			Time.timeScale = 1;
 
 			Application.LoadLevel (0);
 

@@ -45,12 +45,15 @@ public class MapScreen : MonoBehaviour {
         {
             worlds[1].SetActive(true);
             worldsParent.SetActive(true);
+            // Remembered so that closing hides this zone's levels.
+            levelNumberPublic = 1;
             PlayerPrefs.SetInt("CameFromLevelComplete", 0);
         }
         else if (PlayerPrefs.GetInt("CameFromLevelComplete") == 1 && PlayerPrefs.GetInt(Constants.currentLevelFF) > 29)
         {
             worlds[2].SetActive(true);
             worldsParent.SetActive(true);
+            levelNumberPublic = 2;
             PlayerPrefs.SetInt("CameFromLevelComplete", 0);
         }
         if (PlayerPrefs.GetInt("CameFromMainMenu") == 1) {

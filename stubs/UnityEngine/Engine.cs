@@ -191,6 +191,12 @@ namespace UnityEngine
             if (o.dead) return;
             if (o is GameObject g)
             {
+                // Those touching its colliders hear it leave while its components are still there.
+                foreach (var p in touching.Where(p => ReferenceEquals(p.Item1.go, g) || ReferenceEquals(p.Item2.go, g)).ToList())
+                {
+                    touching.Remove(p);
+                    Tell(p, "OnTriggerExit2D");
+                }
                 foreach (var c in g.comps.ToArray()) Kill(c);
                 foreach (var k in g.tr.kids.ToArray()) Kill(k.go);
                 g.tr.par?.kids.Remove(g.tr);

@@ -2,6 +2,7 @@
 // UnityEngine.SceneManagement namespace.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
@@ -32,12 +33,21 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent
     {
-        List<UnityAction> calls = new List<UnityAction>();
+        List<UnityAction> calls = new List<UnityAction>(), persistent = new List<UnityAction>();
         public void AddListener(UnityAction call) => calls.Add(call);
+        // Not Unity's API: a call wired in the Inspector, which RemoveAllListeners leaves in place (the host wires with it).
+        public void AddPersistentListener(UnityAction call) => persistent.Add(call);
         public void RemoveListener(UnityAction call) => calls.RemoveAll(c => c == call);
         public void RemoveAllListeners() => calls.Clear();
-        public void Invoke() { foreach (var c in calls.ToArray()) c(); }
-        internal UnityEvent Copy() { var e = (UnityEvent)MemberwiseClone(); e.calls = new List<UnityAction>(calls); return e; }
+        public void Invoke() { foreach (var c in persistent.Concat(calls).ToArray()) c(); }
+        // A copy keeps the Inspector's calls only, as Unity's does.
+        internal UnityEvent Copy()
+        {
+            var e = (UnityEvent)MemberwiseClone();
+            e.calls = new List<UnityAction>();
+            e.persistent = new List<UnityAction>(persistent);
+            return e;
+        }
     }
 }
 
