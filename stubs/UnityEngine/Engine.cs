@@ -39,7 +39,7 @@ namespace UnityEngine
         public static void Step(float dt)
         {
             frame++;
-            Time.unscaledDeltaTime = dt; Time.deltaTime = dt * Time.timeScale; clock += Time.deltaTime; Time.time = (float)clock;
+            Time.deltaTime = dt * Time.timeScale; clock += Time.deltaTime; Time.time = (float)clock;
             foreach (var b in Scripts()) if (!b.started && b.awake && b.isActiveAndEnabled) { b.started = true; Msg(b, "Start"); }
             foreach (var b in Scripts()) if (b.started && b.isActiveAndEnabled) Msg(b, "Update");
             foreach (var i in invokes.Where(i => clock >= i.due - Eps).OrderBy(i => i.due).ToList())
@@ -66,7 +66,7 @@ namespace UnityEngine
             foreach (var c in comps) c.dead = true;
             objs.Clear(); comps.Clear(); doomed.Clear(); cos.Clear(); invokes.Clear(); touching.Clear();
             keysHeld.Clear(); errors.Clear(); level = null; LeanTween.Clear();
-            Time.timeScale = 1; Time.time = Time.deltaTime = Time.unscaledDeltaTime = 0; clock = 0;
+            Time.timeScale = 1; Time.time = Time.deltaTime = 0; clock = 0;
         }
 
         public static void Call(Action action)
@@ -138,7 +138,7 @@ namespace UnityEngine
                     if (!f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly && (!script || f.IsPublic || f.IsDefined(typeof(SerializeField), false))) yield return f;
         }
 
-        internal static T Clone<T>(T original, Vector3? pos, Transform parent) where T : Object
+        internal static T Clone<T>(T original, Vector3? pos) where T : Object
         {
             var src = original is Component oc ? oc.go : original as GameObject;
             if (src == null) throw new ArgumentException("The Object you want to instantiate is null.");
@@ -151,8 +151,7 @@ namespace UnityEngine
                     if (sc is Behaviour b) ((Behaviour)d).en = b.en;
                 }
             root.name = src.name + "(Clone)";
-            if (parent is null) root.tr.localPosition = pos ?? src.tr.position;
-            else { root.tr.par = parent; parent.kids.Add(root.tr); }
+            root.tr.localPosition = pos ?? src.tr.position;
             Sync(root);
             return (T)map[original];
         }

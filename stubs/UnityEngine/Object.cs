@@ -17,9 +17,8 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => !Gone(o);
 
-        public static T Instantiate<T>(T original) where T : Object => Engine.Clone(original, null, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Engine.Clone(original, position, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => Engine.Clone(original, null, parent);
+        public static T Instantiate<T>(T original) where T : Object => Engine.Clone(original, null);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Engine.Clone(original, position);
         public static void Destroy(Object obj) { if (!Gone(obj) && !Engine.doomed.Contains(obj)) Engine.doomed.Add(obj); }
         public static void DontDestroyOnLoad(Object target)
         {
@@ -48,13 +47,6 @@ namespace UnityEngine
         public Component AddComponent(Type componentType) => Engine.AddComp(this, componentType, true);
         public T GetComponent<T>() => comps.OfType<T>().FirstOrDefault();
         public T[] GetComponents<T>() => comps.OfType<T>().ToArray();
-        public T GetComponentInChildren<T>()
-        {
-            if (!activeInHierarchy) return default;
-            foreach (var c in comps) if (c is T t) return t;
-            foreach (var k in tr.kids) { var r = k.go.GetComponentInChildren<T>(); if (r != null) return r; }
-            return default;
-        }
         public void SendMessage(string methodName)
         {
             bool any = false;
@@ -81,7 +73,6 @@ namespace UnityEngine
         public string tag { get => go.tag; set => go.tag = value; }
         public T GetComponent<T>() => go.GetComponent<T>();
         public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
         public void SendMessage(string methodName) => go.SendMessage(methodName);
     }
 

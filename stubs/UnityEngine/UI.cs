@@ -37,7 +37,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call) => calls.Add(call);
         // Not Unity's API: a call wired in the Inspector, which RemoveAllListeners leaves in place (the host wires with it).
         public void AddPersistentListener(UnityAction call) => persistent.Add(call);
-        public void RemoveListener(UnityAction call) => calls.RemoveAll(c => c == call);
         public void RemoveAllListeners() => calls.Clear();
         public void Invoke() { foreach (var c in persistent.Concat(calls).ToArray()) c(); }
         // A copy keeps the Inspector's calls only, as Unity's does.

@@ -54,7 +54,6 @@ namespace UnityEngine
         public Color(float r, float g, float b) : this(r, g, b, 1) { }
         public static Color white => new Color(1, 1, 1);
         public static Color black => new Color(0, 0, 0);
-        public static Color clear => new Color(0, 0, 0, 0);
         public static Color red => new Color(1, 0, 0);
         public static bool operator ==(Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
         public static bool operator !=(Color x, Color y) => !(x == y);
@@ -63,7 +62,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float deltaTime, unscaledDeltaTime, time, timeScale = 1;
+        public static float deltaTime, time, timeScale = 1;
     }
 
     public enum KeyCode
@@ -79,7 +78,7 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) => Engine.keysHeld.Contains(key);
     }
 
-    public enum RuntimePlatform { OSXPlayer, WindowsPlayer, IPhonePlayer, Android, LinuxPlayer }
+    public enum RuntimePlatform { OSXPlayer, IPhonePlayer, LinuxPlayer }
 
     public static class Application
     {
@@ -96,9 +95,7 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") => d.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static void SetString(string key, string value) => d[key] = value;
         public static bool HasKey(string key) => d.ContainsKey(key);
-        public static void DeleteKey(string key) => d.Remove(key);
         public static void DeleteAll() => d.Clear();
-        public static void Save() { }
     }
 
     public static class Debug
@@ -110,7 +107,6 @@ namespace UnityEngine
     {
         static System.Random r = new System.Random();
         public static int Range(int minInclusive, int maxExclusive) => maxExclusive <= minInclusive ? minInclusive : r.Next(minInclusive, maxExclusive);
-        public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)r.NextDouble() * (maxInclusive - minInclusive);
         public static void InitState(int seed) => r = new System.Random(seed);
     }
 
@@ -140,7 +136,6 @@ namespace UnityEngine
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute { public RequireComponent(Type requiredComponent) { } }
 }
