@@ -69,7 +69,7 @@ public class OrderManagerFF : MonoBehaviour {
 				GameObject slot = customers[n].transform.GetChild (i).gameObject;
 				if (slot.activeSelf && slot.GetComponent<OrderDataFF> ().itemName == item.itemName)
 				{
-					serveItem (dropedItem, slot, n);
+					serveItem (dropedItem, item, slot, n);
 					return;
 				}
 			}
@@ -77,9 +77,8 @@ public class OrderManagerFF : MonoBehaviour {
 		ffGameManager.setTriggerOfGameManager = 3;
 	}
 
-	void serveItem(GameObject dropedItem, GameObject slot, int customerNumber)
+	void serveItem(GameObject dropedItem, ItemSpecificationsFF item, GameObject slot, int customerNumber)
 	{
-		ItemSpecificationsFF item = dropedItem.GetComponent<ItemSpecificationsFF> ();
 		int placeNumber = int.Parse (dropedItem.tag);
 		if (item.isPlate)
 		{
