@@ -429,8 +429,8 @@ public static class KitchenScene
 			gameOver.buttonSound = Sound("button");
 			gameOver.levelCompleteSound = Sound("level complete");
 			gameOver.levelFailSound = Sound("level fail");
-			Clips(dialogue, win ? "Level Complete pop up:setStars,showCustomers,countCoins,countScore"
-				: "Level Fail pop up:setStars,showCustomers,countScore");
+			Clips(dialogue, win ? "Level Complete pop up:setStars,showCustomers,countCoins,countScore,runAd"
+				: "Level Fail pop up:setStars,showCustomers,countScore,runAd");
 			for (int star = 1; star <= 3; star++)
 				Picture((win ? "Win" : "Lose") + " Star " + star, dialogue);
 			GameObject coinsPanel = Make((win ? "Win" : "Lose") + " Coins Panel", dialogue);

@@ -288,6 +288,7 @@ public class GameOverFF : MonoBehaviour {
 
 	public void callRateUsDialogue()
 	{
+		ShowRateUs ();
 	}
 
 	public void clickOnLikeButton ()

@@ -186,6 +186,22 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
+	public void EveryFifthResultPopupAsksForARating()
+	{
+		StartKitchen();
+		for (int result = 1; result <= 4; result++)
+		{
+			Play(StartTests.session);
+			Assert.False(Active("Win Rate Us"));
+			Play("click Win Next");
+		}
+		Play(StartTests.session);
+		Assert.True(Active("Win Rate Us"));
+		Play("click Win Not Now", "wait 1.1");
+		Assert.False(Active("Win Rate Us"));
+	}
+
+	[Fact]
 	public void LevelTimeRunningOutEndsTheWaitingOrderAndFails()
 	{
 		PlayerPrefs.SetInt(Constants.currentLevelFF, 8);
