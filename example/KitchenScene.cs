@@ -463,11 +463,12 @@ public static class KitchenScene
 			return dialogue;
 		});
 
-		// Pause: the HUD's button and the dialogue each carry the script, as the Inspector wires their buttons.
+		// Pause: the HUD's button and the dialogue each carry the script, as the Inspector wires their buttons; Resume goes to
+		// the script that paused. The pop-down clip hides the popup at its end.
 		GameObject pausePopup = Make("Pause Popup", null, 0, 180, false);
 		GameObject pauseDialogue = Make("Pause Dialogue", pausePopup);
 		pauseDialogue.AddComponent<MISC>();
-		Clips(pauseDialogue, "Pause Dialogue pop up", "Pause Dialogue pop down");
+		Clips(pauseDialogue, "Pause Dialogue pop up", "Pause Dialogue pop down:doOffBlackImage@1");
 		GameObject settings = Make("Settings Popup", pausePopup, 0, 0, false);
 		settings.AddComponent<MISC>();
 		Label("Settings Title", settings, "Settings");
@@ -487,7 +488,7 @@ public static class KitchenScene
 		}
 		pauseButton.GetComponent<Button>().onClick.AddListener(pauseButton.GetComponent<PauseScriptFF>().pauseButtonClicked);
 		PauseScriptFF dialogueScript = pauseDialogue.GetComponent<PauseScriptFF>();
-		Btn("Resume", pauseDialogue, dialogueScript.resumeButtonClicked);
+		Btn("Resume", pauseDialogue, pauseButton.GetComponent<PauseScriptFF>().resumeButtonClicked);
 		Btn("Pause Home", pauseDialogue, dialogueScript.homeButtonClicked);
 		Btn("Restart", pauseDialogue, dialogueScript.reStartButtonClicked);
 		Btn("Settings", pauseDialogue, dialogueScript.SettingOn);

@@ -57,7 +57,7 @@ public class Clock : MonoBehaviour
 	}
 	public void stopTimeOfOrder(){
 		stopTime = true;
-		StopCoroutine ("timerCoroutine");
+		StopCoroutine (timerCoroutine);
 	}
 	public 	void increaseTimeOfOrder()
 	{

@@ -37,7 +37,7 @@ public class Coins : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		totalcoins = PlayerPrefs.GetInt(Constants.totalCoins, 1);
+		totalcoins = PlayerPrefs.GetInt(Constants.totalCoins, 0);
 		this.gameObject.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = totalcoins.ToString();
 		int soundWasOn = PlayerPrefs.GetInt(Constants.soundSource, 1);
 
@@ -61,16 +61,16 @@ public class Coins : MonoBehaviour
 
 		int lessOrderCoins = orderCoins / 2;
 		int coinsThatWillBeAdded = 0;
-		// These are float divisions. With correctCuts 0, any wrong cuts give Infinity, so the full
-		// coins are paid; 0/0 gives NaN, so half is paid.
+		// These are float divisions. With correctCuts 0, any wrong cuts give Infinity, so half the
+		// coins are paid; 0/0 gives NaN, so the full coins are paid.
 		float percentageOfWrongCuts = (wrongCuts/correctCuts)*100;
 		if(percentageOfWrongCuts >= 50)
 		{
-			coinsThatWillBeAdded = orderCoins;
+			coinsThatWillBeAdded = lessOrderCoins;
 		}
 		else
 		{
-			coinsThatWillBeAdded = lessOrderCoins;
+			coinsThatWillBeAdded = orderCoins;
 		}
 		if(isSoundOn)
 		{

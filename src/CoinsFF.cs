@@ -34,8 +34,8 @@ public class CoinsFF : MonoBehaviour {
     void Start () {
 
 
-        // Coins default to 1 here; sound defaults to on, as in the other classes.
-        totalcoins = PlayerPrefs.GetInt(Constants.totalCoinsFF, 1);
+        // Coins default to 0 here; sound defaults to on, as in the other classes.
+        totalcoins = PlayerPrefs.GetInt(Constants.totalCoinsFF, 0);
 
         transform.GetChild(0).GetChild(0).GetComponent<Text>().text = (totalcoins).ToString();
 

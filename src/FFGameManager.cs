@@ -304,9 +304,9 @@ public class FFGameManager : MonoBehaviour
 		// Array order is total customers, served customers, minutes, seconds and stars; the level
 		// result screens read it by position.
 		int[] LevelInfoInArray = { this.totalCustomers, this.updateCutomerCounter, uiManagerFF.getTimeMinutes(), uiManagerFF.getTimeSeconds(),uiManagerFF.getAchievedStars()};
-		// The level only advances the first time it is won; replaying a played level, or running
-		// out of time, leaves the saved progress as it is.
-		if(!levelManagerFF.levels[currentLevel].GetComponent<LevelFF>().levelIsPlayed&&!isTimeOut)
+		// The level only advances the first time it is won; replaying a played level, running out
+		// of time, or serving nobody leaves the saved progress as it is.
+		if(!levelManagerFF.levels[currentLevel].GetComponent<LevelFF>().levelIsPlayed&&!isTimeOut&&updateCutomerCounter>0)
 		{
 			this.currentLevel++;
 			orderInComplete = true;
@@ -316,9 +316,9 @@ public class FFGameManager : MonoBehaviour
 		setCullingMaskOutOfParticles ();
 
 		print("servedCustomers"+servedCustomers);
-		// Time-out, or zero customers served, counts as a failed level even if some coins were
-		// earned.
-		if (this.isTimeOut||servedCustomers==0) 
+		// Time-out, or zero customers served (customers who left count in servedCustomers, not
+		// here), counts as a failed level even if some coins were earned.
+		if (this.isTimeOut||updateCutomerCounter==0) 
 		{
 			print ("over");
 			levelManagerFF.levelFailLM (LevelInfoInArray);
@@ -514,9 +514,9 @@ public class FFGameManager : MonoBehaviour
 	//function to handle back button function
 	void Update ()
 	{
-		// GetKey is true on every frame while the key is held, so the scene can be reloaded more
-		// than once.
-		if (Input.GetKey (KeyCode.Escape)) 
+		// GetKeyDown is true only on the frame the key goes down, so a held key reloads the scene
+		// once.
+		if (Input.GetKeyDown (KeyCode.Escape)) 
 		{
 			// Time may be frozen by the pause menu, and timeScale outlasts the scene load.
 			Time.timeScale = 1;

@@ -78,6 +78,8 @@ public class GrillFF : MonoBehaviour
 		// The clone lays the cooked sprite over the raw item at zero alpha, and
 		// changeOpacityOfImage fades it in.
 		cloneChild = Instantiate (itemOnGrillForCook, itemOnGrillForCook.transform.position, Quaternion.identity);
+		// Destroy waits for the end of the frame, so the copy still holds the tap script.
+		Destroy (cloneChild.GetComponent<TappingOnItemFF> ());
 		cloneChild.transform.SetParent (itemOnGrillForCook.transform);
 		cloneChild.transform.localScale = new Vector3 (1, 1, 1);
 
@@ -176,23 +178,23 @@ public class GrillFF : MonoBehaviour
 
 	public void addItemDrageScript()
 	{
-		// SP counts drag hints: 1 after the sausage hint, 2 after the patty hint. Once it is 2, no
-		// hint is shown again.
-		if (PlayerPrefs.GetInt("SP") < 2)
+		// SP holds the drag hints shown: 1 for the sausage hint, 2 for the patty hint, 3 for both.
+		// Each hint is shown once.
+		if (PlayerPrefs.GetInt("SP") < 3)
 		{
-			if (itemOnGrillForCook.transform.name.Contains("Sausage"))
+			if (itemOnGrillForCook.transform.name.Contains("Sausage") && (PlayerPrefs.GetInt("SP") & 1) == 0)
 			{
 				ffGameManager.sasuageHand.SetActive(true);
 				ffGameManager.sasuageHand.GetComponent<Image>().enabled = true;
 				ffGameManager.sasuageHand.GetComponent<TransitionMove>().playForward();
-				PlayerPrefs.SetInt("SP", 1);
+				PlayerPrefs.SetInt("SP", PlayerPrefs.GetInt("SP") | 1);
 			}
-			else if (itemOnGrillForCook.transform.name.Contains("Patty"))
+			else if (itemOnGrillForCook.transform.name.Contains("Patty") && (PlayerPrefs.GetInt("SP") & 2) == 0)
 			{
 				ffGameManager.pattyHand.SetActive(true);
 				ffGameManager.pattyHand.GetComponent<Image>().enabled = true;
 				ffGameManager.pattyHand.GetComponent<TransitionMove>().playForward();
-				PlayerPrefs.SetInt("SP", 2);
+				PlayerPrefs.SetInt("SP", PlayerPrefs.GetInt("SP") | 2);
 			}
 		}
 
@@ -275,8 +277,10 @@ public class GrillFF : MonoBehaviour
 
 	IEnumerator waitForAutoTrashItemDelete(float time)
 	{
+		// The burned item is kept here, as a new item may be placed on the freed grill meanwhile.
+		GameObject burnedItem = itemOnGrillForCook;
 		yield return new WaitForSeconds (time);
-		Destroy (itemOnGrillForCook);
+		Destroy (burnedItem);
 		trash.GetComponent<Image> ().sprite = trash.GetComponent<TrashFF>().trashLids[1];
 		StopCoroutine ("waitForAutoTrashItemDelete");
 	}

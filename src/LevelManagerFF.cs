@@ -62,7 +62,7 @@ public class LevelManagerFF : MonoBehaviour {
 			}
 			// After the loop i is numberOfLevels + 1, so this marks the newest unlocked level as
 			// not yet played.
-			if(i < 50)
+			if(i <= 50)
 			{
 				levels[i-1].GetComponent<LevelFF>().levelIsPlayed = false;
 			}

@@ -28,7 +28,7 @@ public class MoveOnPath : MonoBehaviour
                tween.playForward();
     }
     public void TransitionComplete() {
-        while (endPoint > stopPoint) {
+        if (endPoint > stopPoint) {
             stopPoint++;
             TransitionMove tween = truck.GetComponents<TransitionMove>()[0];
             tween.from = truck.transform.localPosition;

@@ -71,12 +71,14 @@ public class PauseScriptFF : MonoBehaviour {
         // Time must go back to 1 before the pop-down animation and before any scene load, or the
         // game stays frozen.
         Time.timeScale = 1;
-        pauseDialogue.transform.parent.gameObject.SetActive(false);
+        // A pause pressed less than 0.25 seconds ago must not freeze the game after this.
+        CancelInvoke ("Wait");
 
         if (isSoundOn)
         {
             pauseSource.PlayOneShot(buttonClick, 1f);
         }
+        // The pop-down clip hides the dialogue's parent when it ends.
         animType = pauseAnimation["Pause Dialogue pop down"].name;
         pauseAnimation.Play(animType);
         Time.timeScale = 1;

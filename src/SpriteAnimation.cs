@@ -10,6 +10,8 @@ public class SpriteAnimation : MonoBehaviour {
     public float animationSpeed;
     public bool isLoop;
     void Start () {
+        // OnEnable has already started one; only one runs.
+        StopAllCoroutines();
         StartCoroutine(Animate());
     }
 	

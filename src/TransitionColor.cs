@@ -89,12 +89,12 @@ public class TransitionColor : BaseTween
                     completeAction.RemoveAllListeners();
                     break;
                 case TweenType.Loop:
-                    t_ = 0f;
+                    t_ = dir_ == 1 ? 0f : currentParam_.duration;
                     target = dir_ == 1 ? from : to;
                     completeAction.Invoke();
                     break;
                 case TweenType.PingPong:
-                    t_ = dir_ == 1 ? duration : 0f;
+                    t_ = dir_ == 1 ? currentParam_.duration : 0f;
                     dir_ *= -1;
                     completeAction.Invoke();
                     break;

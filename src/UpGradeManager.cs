@@ -86,6 +86,8 @@ public class UpGradeManager : MonoBehaviour
    
     private void OnEnable()
     {
+        // Each opening starts as Start does.
+        Start();
     }
     private void RewardAfterVideo()
     {

@@ -12,8 +12,12 @@ public class KitchenTests : EngineTest
 	[Fact]
 	public void BurgerPattyCooksThenGoesOnThePlateAndFreesTheGrill()
 	{
+		PlayerPrefs.SetInt("GrillUpgrade", 1);
 		StartKitchen();
-		Play("click Plate Box", "click Burger Bun Box", "click Patty Box", "wait 4.8");
+		Play("click Plate Box", "click Burger Bun Box", "click Patty Box", "wait 4.7");
+		// The cooked look laid over the patty is not a source: tapping it brings no second patty.
+		Assert.Contains("can't be clicked", Play("click Patty Box(Clone)(Clone)"));
+		Assert.False(Find<GrillFF>("Patty Grill 2").isFilled);
 		GrillFF grill = Find<GrillFF>("Patty Grill 1");
 		ItemSpecificationsFF patty = Find<ItemSpecificationsFF>("Patty Box(Clone)");
 		Assert.True(grill.isFilled && grill.itemOnGrillForCook == patty.gameObject && GameObject.Find("Kitchen/Patty Grill 1/Fire") != null);
@@ -62,14 +66,17 @@ public class KitchenTests : EngineTest
 		Assert.False(grill.isFilled);
 		// With auto-trash on, the next burned patty goes to the bin by itself, for nothing.
 		Play("click Auto Trash", "click Patty Box", "wait 15.2");
-		Assert.NotNull(Item("Patty Box(Clone)"));
-		Play("wait 0.5");
-		Assert.Null(Item("Patty Box(Clone)"));
+		GameObject burned = Item("Patty Box(Clone)");
+		Assert.NotNull(burned);
 		Assert.False(grill.isFilled);
+		// A patty put on the freed grill while the burned one flies to the bin stays and cooks.
+		Play("click Patty Box", "wait 0.5");
+		Assert.False(burned);
+		GameObject next = Item("Patty Box(Clone)");
+		Assert.True(next && grill.isFilled && grill.itemOnGrillForCook == next);
 		Assert.Equal(15, PlayerPrefs.GetInt(Constants.totalCoinsFF));
 		// The bin is not left armed: a cooked patty dropped nowhere goes back to its grill.
-		Play("click Patty Box", "wait 5.2");
-		GameObject next = Item("Patty Box(Clone)");
+		Play("wait 4.7");
 		Host.DragTo(next, new Vector3(0, 4, 0));
 		Assert.True(next && next.transform.position == grill.transform.position);
 	}

@@ -229,6 +229,11 @@ public class LevelTests : EngineTest
 		Assert.Equal(seconds, Shown("Seconds"));
 		Play("click One More Minute");
 		Assert.Equal("2:", Shown("Minutes"));
+		// With the clock stopped, the only customer runs out of patience: nobody was served, so the level fails.
+		Play("wait 120");
+		Assert.True(Active("Lose Popup"));
+		Assert.False(Active("Win Popup"));
+		Assert.Equal(0, Pref(Constants.currentLevelFF));
 	}
 
 	[Fact]
@@ -246,6 +251,11 @@ public class LevelTests : EngineTest
 		Play("click Close Settings", "click Resume", "wait 5");
 		Assert.False(Active("Pause Popup") || Active("Settings Popup"));
 		Assert.True(Active("Customer 0"));
+		// Resumed before the pause took hold, the game goes on.
+		seconds = Shown("Seconds");
+		Play("click Pause", "click Resume", "wait 2");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.NotEqual(seconds, Shown("Seconds"));
 		Play("click Pause", "wait 1", "click Pause Home", "wait 0.2");
 		Assert.True(Active("Level Selection"));
 		Assert.False(Active("Customer 0"));
@@ -283,6 +293,8 @@ public class LevelTests : EngineTest
 		At(5.1f);
 		Serve(0);
 		At(20.1f);
+		// The second customer already took the first one's place: no one comes at 20 s.
+		Assert.Equal(1, Seated());
 		Serve(0);
 		Play("wait 4");
 		Assert.True(Active("Win Popup"));

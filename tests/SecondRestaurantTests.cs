@@ -99,12 +99,13 @@ public class SecondRestaurantTests : EngineTest
 		ui.setTotalCutomersUM(4);
 		ui.setTotalCustomersCoinsUM(4);
 		gm.customerCounter = 1;
+		// Half as many wrong cuts as clean ones pays half; fewer pays in full.
 		ui.addCoinsUM(new[] { 2, 1, 20 });
 		ui.upDateCustomerUM(1);
 		ui.updateCutomerIconUiM(3);
 		ui.addScoreUM(15);
 		Image bar = Find<Image>("Coin Bar");
-		Assert.Equal(("20", 20, 0.5f, "star", 1), (Shown("Coins Value"), Pref(totalCoins), bar.fillAmount, Find<Image>("Star 1").sprite.name, ui.getAchievedStars()));
+		Assert.Equal(("10", 10, 0.25f, "star", 1), (Shown("Coins Value"), Pref(totalCoins), bar.fillAmount, Find<Image>("Star 1").sprite.name, ui.getAchievedStars()));
 		Assert.Equal(("1", "/4", "c3", "coins"), (Shown("Served"), Shown("Total"), Find<Image>("Look").sprite.name, ui.coins.GetComponent<AudioSource>().played.Single()));
 		Assert.Equal(("15", 15, true), (Shown("Score Value"), Pref(highScore), ui.score.GetComponent<Animation>().IsPlaying("Coin Bar")));
 		gm.customerCounter = 4;

@@ -38,19 +38,24 @@ public class TweenTests : EngineTest
 	{
 		int laps = 0;
 		TransitionMove loop = Mover(TweenType.Loop), ping = Mover(TweenType.PingPong), late = Mover(TweenType.Once), back = Mover(TweenType.Once);
+		TransitionMove loopBack = Mover(TweenType.Loop), far = Mover(TweenType.PingPong);
 		loop.completeAction.AddListener(() => laps++);
 		late.delay = 0.5f;
-		back.runOnStart = false;
+		back.runOnStart = loopBack.runOnStart = far.runOnStart = false;
 		back.playReverse();
+		// A loop played in reverse starts each lap from the end; a ping-pong turns at the end of its own leg.
+		loopBack.playReverse();
+		far.transitionParams = new[] { new TransitionParams { duration = 2 } };
+		far.start(true, 0);
 		Engine.Run(0.5f);
 		Assert.Equal((5f, 0f), (X(back), X(late)));
 		Engine.Run(0.6f);
 		Assert.Equal(5f, X(late));
 		Engine.Run(0.7f);
-		Assert.Equal((8f, 2f, 0f, 1), (X(loop), X(ping), X(back), laps));
+		Assert.Equal((8f, 2f, 0f, 1, 2f), (X(loop), X(ping), X(back), laps, X(loopBack)));
 		back.playForward();
 		Engine.Run(1.2f);
-		Assert.Equal(10f, X(back));
+		Assert.Equal((10f, 5f), (X(back), X(far)));
 	}
 
 	[Fact]
@@ -76,6 +81,14 @@ public class TweenTests : EngineTest
 		tint.easing = EaseType.EaseOutQuad;
 		tint.oneTime = false;
 		tint.completeAction.AddListener(() => done++);
+		// A loop played in reverse starts each lap from the end; a ping-pong turns at the end of its own leg.
+		SpriteRenderer loopBack = new GameObject("Looped").AddComponent<SpriteRenderer>(), far = new GameObject("Pinged").AddComponent<SpriteRenderer>();
+		TransitionColor looping = loopBack.gameObject.AddComponent<TransitionColor>(), pinging = far.gameObject.AddComponent<TransitionColor>();
+		(looping.from, looping.type, pinging.from, pinging.type) = (Color.black, TweenType.Loop, Color.black, TweenType.PingPong);
+		looping.runOnStart = looping.oneTime = pinging.runOnStart = pinging.oneTime = false;
+		looping.start(false);
+		pinging.transitionParams = new[] { new TransitionParams { duration = 2 } };
+		pinging.start(true, 0);
 		Engine.Run(0.5f);
 		Assert.Equal(new[] { 0.75f, 0.75f, 0.75f, 1 }, Rgba(sprite.color));
 		Engine.Run(0.7f);
@@ -83,6 +96,7 @@ public class TweenTests : EngineTest
 		tint.start(false);
 		Engine.Run(1.2f);
 		Assert.Equal((Color.black, 1), (sprite.color, done));
+		Assert.Equal((0.6f, 0.8f), (Rgba(loopBack.color)[0], Rgba(far.color)[0]));
 	}
 
 	static Image Animated(Sprite[] sprites, bool loop)
@@ -114,11 +128,14 @@ public class TweenTests : EngineTest
 		path.truck = new GameObject("Truck");
 		TransitionMove move = path.truck.AddComponent<TransitionMove>();
 		move.runOnStart = move.oneTime = false;
-		move.completeAction.AddListener(path.TransitionComplete);
+		move.completeAction.AddPersistentListener(path.TransitionComplete);
 		path.wayPoints = Enumerable.Range(0, 4).Select(i => new GameObject("Stop " + i).transform).ToArray();
 		for (int i = 0; i < 4; i++) path.wayPoints[i].localPosition = new Vector3(10 * i, 0, 0);
 		path.OnLevelClicked(2);
-		Engine.Run(2.5f);
+		// One stop a leg: it passes stop 1 on its way to stop 2.
+		Engine.Run(2.05f);
+		Assert.Equal(10f, X(path.truck.transform));
+		Engine.Run(1.5f);
 		Assert.Equal((new Vector3(20, 0, 0), 2), (path.truck.transform.localPosition, path.currentPosition));
 	}
 

@@ -15,6 +15,7 @@ namespace UnityEngine
         public static float frameTime = 0.1f;
         public static Action<int> sceneBuilder;
         public static HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
+        internal static HashSet<KeyCode> keysBefore = new HashSet<KeyCode>();
         public static List<Exception> errors = new List<Exception>();
         public static IEnumerable<GameObject> roots => objs.Where(g => g.tr.par is null).ToList();
         public static IEnumerable<KeyValuePair<string, object>> prefs => PlayerPrefs.d.OrderBy(p => p.Key, StringComparer.Ordinal).ToList();
@@ -49,6 +50,7 @@ namespace UnityEngine
             foreach (var a in comps.OfType<Animation>().ToArray()) a.Tick();
             LeanTween.Tick(Time.deltaTime);
             Physics();
+            keysBefore = new HashSet<KeyCode>(keysHeld);
             while (doomed.Count > 0) { var o = doomed[0]; doomed.RemoveAt(0); Kill(o); }
             if (level is int n)
             {
@@ -65,7 +67,7 @@ namespace UnityEngine
             foreach (var g in objs) g.dead = true;
             foreach (var c in comps) c.dead = true;
             objs.Clear(); comps.Clear(); doomed.Clear(); cos.Clear(); invokes.Clear(); touching.Clear();
-            keysHeld.Clear(); errors.Clear(); level = null; LeanTween.Clear();
+            keysHeld.Clear(); keysBefore.Clear(); errors.Clear(); level = null; LeanTween.Clear();
             Time.timeScale = 1; Time.time = Time.deltaTime = 0; clock = 0;
         }
 

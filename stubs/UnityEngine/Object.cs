@@ -98,6 +98,7 @@ namespace UnityEngine
         public void StopAllCoroutines() { foreach (var c in Engine.cos) if (ReferenceEquals(c.owner, this)) c.done = true; }
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time);
         public void CancelInvoke() => Engine.invokes.RemoveAll(i => ReferenceEquals(i.owner, this));
+        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.m.Name == methodName);
         public static void print(object message) => Debug.Log(message);
     }
 

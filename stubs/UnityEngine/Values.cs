@@ -75,7 +75,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static bool GetKey(KeyCode key) => Engine.keysHeld.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => Engine.keysHeld.Contains(key) && !Engine.keysBefore.Contains(key);
     }
 
     public enum RuntimePlatform { OSXPlayer, IPhonePlayer, LinuxPlayer }
