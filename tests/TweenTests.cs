@@ -133,7 +133,7 @@ public class TweenTests : EngineTest
 		for (int i = 0; i < 4; i++) path.wayPoints[i].localPosition = new Vector3(10 * i, 0, 0);
 		path.OnLevelClicked(2);
 		// One stop a leg: it passes stop 1 on its way to stop 2.
-		Engine.Run(2.05f);
+		Engine.Run(2f);
 		Assert.Equal(10f, X(path.truck.transform));
 		Engine.Run(1.5f);
 		Assert.Equal((new Vector3(20, 0, 0), 2), (path.truck.transform.localPosition, path.currentPosition));
