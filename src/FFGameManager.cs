@@ -136,12 +136,11 @@ public class FFGameManager : MonoBehaviour
 		unlockThingsManagerFF.assignRandomnumberToGameManager();
 		// Range with int bounds excludes the upper bound, so the index runs from 0 to
 		// randomNumberForSelectOrder - 1; that value has to be set by the call above first.
-		int temp = UnityEngine.Random.Range(0, this.randomNumberForSelectOrder);
-		//countig the customer
-		customerCounter++;
 		// The first customer's order index is stored in a field because Invoke cannot pass
 		// arguments to DelayForCoustomerIN.
-		this.temp = temp;
+		firstOrderNumber = UnityEngine.Random.Range(0, this.randomNumberForSelectOrder);
+		//countig the customer
+		customerCounter++;
 
 		// The first customer arrives after 5 seconds; later ones arrive at 20, 30 and 40 seconds,
 		// and only if the level is high enough and has enough customers.
@@ -162,7 +161,7 @@ public class FFGameManager : MonoBehaviour
 		}
 
 	}
-	private int temp;
+	private int firstOrderNumber;
 	private void DelayForCoustomerIN()
 	{
 		// Levels below 1 always get order 2, so the opening level gets a fixed order.
@@ -172,7 +171,7 @@ public class FFGameManager : MonoBehaviour
 
 		} else
 		{
-			orderManagerFF.loadOrderOM (JsonDataHandler.orderDataFF ["Orders List"] [temp], 0);
+			orderManagerFF.loadOrderOM (JsonDataHandler.orderDataFF ["Orders List"] [firstOrderNumber], 0);
 		}
 	}
 
@@ -263,8 +262,8 @@ public class FFGameManager : MonoBehaviour
 				if (totalCustomers > customerCounter)
 				{
 					customerCounter++;
-					int temp = UnityEngine.Random.Range(0, this.randomNumberForSelectOrder);
-					orderManagerFF.loadOrderOM (JsonDataHandler.orderDataFF ["Orders List"] [temp], orderNumber);
+					int randomNumber = UnityEngine.Random.Range(0, this.randomNumberForSelectOrder);
+					orderManagerFF.loadOrderOM (JsonDataHandler.orderDataFF ["Orders List"] [randomNumber], orderNumber);
 				}
     }
 	public void orderTerminatedTimeOutGM(int orderNumber,int[] requiredInfo)
@@ -288,8 +287,8 @@ public class FFGameManager : MonoBehaviour
 			if (totalCustomers > customerCounter)
 			{
 				customerCounter++;
-				int temp = UnityEngine.Random.Range(0, this.randomNumberForSelectOrder);
-				orderManagerFF.loadOrderOM (JsonDataHandler.orderDataFF ["Orders List"] [temp], orderNumber);
+				int randomNumber = UnityEngine.Random.Range(0, this.randomNumberForSelectOrder);
+				orderManagerFF.loadOrderOM (JsonDataHandler.orderDataFF ["Orders List"] [randomNumber], orderNumber);
 			}
 	}
 
