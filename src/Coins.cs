@@ -95,14 +95,14 @@ public class Coins : MonoBehaviour
 
 		// Example: 7 customers gives 3. A count of 3 or less gives 1 star, 4 to 6 gives 2, and 7
 		// gives 3. Star sprites are only ever set and never reset.
-		int threeStar = (int)(levelTotalCustomers / 2);
-		if (customerCounter <= threeStar) {
+		int halfOfCustomers = (int)(levelTotalCustomers / 2);
+		if (customerCounter <= halfOfCustomers) {
 
 			this.transform.GetChild (0).GetChild (1).GetComponent<Image> ().sprite = star;
 			numberOfStarsAchieved = 1;
 
 		}
-		if (customerCounter > threeStar) {
+		if (customerCounter > halfOfCustomers) {
 
 			this.transform.GetChild (0).GetChild (2).GetComponent<Image> ().sprite = star;
 			numberOfStarsAchieved = 2;
@@ -118,11 +118,10 @@ public class Coins : MonoBehaviour
 	}
 	public void barFillCalculation(int coins)
 	{
-		float orderCoins = coins;
-		float caoinsPerCustomer = coins / 10f;
+		float coinsPerCustomer = coins / 10f;
 		// Example: 20 coins with 10 customers adds 2/10 = 0.2 to fillAmount. setTotalCustomers
 		// must have run first.
-		float fillPerCustomer = caoinsPerCustomer / levelTotalCustomers;
+		float fillPerCustomer = coinsPerCustomer / levelTotalCustomers;
 		percentageOfBar = percentageOfBar + fillPerCustomer;
 		this.transform.GetChild(0).GetComponent<Image>().fillAmount = percentageOfBar;
 	}

@@ -37,7 +37,7 @@ public class CoinsFF : MonoBehaviour {
         // Coins default to 0 here; sound defaults to on, as in the other classes.
         totalcoins = PlayerPrefs.GetInt(Constants.totalCoinsFF, 0);
 
-        transform.GetChild(0).GetChild(0).GetComponent<Text>().text = (totalcoins).ToString();
+        transform.GetChild(0).GetChild(0).GetComponent<Text>().text = totalcoins.ToString();
 
         int getSoundValue = PlayerPrefs.GetInt(Constants.soundSource, 1);
         if (getSoundValue == 1)
@@ -55,23 +55,21 @@ public class CoinsFF : MonoBehaviour {
 	/// </summary>
 	public void addCoins (int[] information) {
 
-        float totalOrders = (float) information[0];
-        float ordersCompleted = (float)information[1];
+        float totalOrders = information[0];
+        float ordersCompleted = information[1];
         int levelCoins = information[2];
-        int customerSatisfactionCalculations;
         int coinsAfterCalculation = 0;
         
 
         // coins calculations....
-        float customerPercentage = ((float)ordersCompleted / (float)totalOrders) * 100;
+        float customerPercentage = (ordersCompleted / totalOrders) * 100;
         if (customerPercentage >= 50)
         {
             coinsAfterCalculation = levelCoins;
         }
         else
         {
-            customerSatisfactionCalculations = levelCoins / 2;
-            coinsAfterCalculation = customerSatisfactionCalculations;
+            coinsAfterCalculation = levelCoins / 2;
         }
 
         if (isSoundOn)
@@ -111,13 +109,13 @@ public class CoinsFF : MonoBehaviour {
 	/// lights only the second star image.
 	/// </summary>
 	public void calculateStars (int customerCounter) {
-        int totalCustomers = (int)levelTotalCustomers / 2;
-        if (customerCounter <= totalCustomers)
+        int halfOfCustomers = (int)levelTotalCustomers / 2;
+        if (customerCounter <= halfOfCustomers)
         {
             transform.GetChild(0).GetChild(1).GetComponent<Image>().sprite = star;
             numberOfStarsAchieved = 1;
         }
-        if (customerCounter > totalCustomers)
+        if (customerCounter > halfOfCustomers)
         {
             transform.GetChild(0).GetChild(2).GetComponent<Image>().sprite = star;
             numberOfStarsAchieved = 2;
@@ -138,7 +136,6 @@ public class CoinsFF : MonoBehaviour {
 
     public void barFillCalculation(int coins)
     {
-        int levelCoins = coins;
         float satisfiedCoins = coins / 10f;
         float percentageOfEach = satisfiedCoins / levelTotalCustomers;
 
@@ -152,7 +149,7 @@ public class CoinsFF : MonoBehaviour {
         string textAnimClip = anims["Coin Bar"].name;
         anims.Play(textAnimClip);
         totalcoins = PlayerPrefs.GetInt(Constants.totalCoinsFF, 0);
-        transform.GetChild(0).GetChild(0).GetComponent<Text>().text = (totalcoins).ToString();
+        transform.GetChild(0).GetChild(0).GetComponent<Text>().text = totalcoins.ToString();
     }
 
     public void updateThings()
