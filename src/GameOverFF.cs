@@ -259,7 +259,7 @@ public class GameOverFF : MonoBehaviour {
 			yield return new WaitForSeconds(time);
 		}
 		transform.GetChild(3).GetChild(1).GetComponent<Text>().text = ffGameManager.target.ToString();
-		transform.GetChild(3).GetChild(1).transform.localScale = new Vector3(1,1,1);
+		transform.GetChild(3).GetChild(1).localScale = new Vector3(1,1,1);
 		// Range with ints excludes the upper bound, so the tip is 2, 3 or 4.
 		int tipFromCustomer = UnityEngine.Random.Range(2, 5) ;
 		tip.text = tipFromCustomer.ToString();
@@ -277,13 +277,13 @@ public class GameOverFF : MonoBehaviour {
 	/// </summary>
 	public void runAd()
 	{
-		int a = PlayerPrefs.GetInt ("AdCounter", 0);
-		if (a > 3) {
-			a = 0; 
+		int adCounter = PlayerPrefs.GetInt ("AdCounter", 0);
+		if (adCounter > 3) {
+			adCounter = 0; 
 			callRateUsDialogue ();
 		} 
-		a++;
-		PlayerPrefs.SetInt("AdCounter",a);
+		adCounter++;
+		PlayerPrefs.SetInt("AdCounter",adCounter);
 	}
 
 	public void callRateUsDialogue()

@@ -102,7 +102,6 @@ public class LevelManagerFF : MonoBehaviour {
 	{
 		// Turns the zero-based level index into the displayed one.
 		currentLevel++;
-		int Coin = PlayerPrefs.GetInt (Constants.totalCoinsFF, 0);
 		targetScreen.transform.GetChild (2).GetChild (1).GetComponent<UnityEngine.UI.Text> ().text = miniEarning +" Coins ";
 		targetScreen.transform.GetChild (1).GetComponent<UnityEngine.UI.Text> ().text = totalCutomers.ToString ();
 		targetScreen.transform.parent.gameObject.SetActive (true);

@@ -131,10 +131,10 @@ public class PauseScriptFF : MonoBehaviour {
 		totalCustomerss = totalCustomers = level.totalCustomers;
 		timeOfLevel = level.timeOfLevel;
 		minimumEarning = level.minimumEarning;
-		int[] temArr = { totalCustomerss, timeOfLevel, minimumEarning, 0 };
+		int[] levelInfo = { totalCustomerss, timeOfLevel, minimumEarning, 0 };
 
 		// The "Restart" pref must hold an integer string, or int.Parse throws.
-		levelManagerFF.levelSelectedLM (int.Parse(PlayerPrefs.GetString ("Restart")), temArr);
+		levelManagerFF.levelSelectedLM (int.Parse(PlayerPrefs.GetString ("Restart")), levelInfo);
         transform.parent.gameObject.SetActive(false);
          levelManagerFF.onTargetScreen( totalCustomers, PlayerPrefs.GetInt("Level Number") - 1, PlayerPrefs.GetInt ("Level Earning"));
 
