@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The kitchen's jobs (issue 3), played on the host's scene with taps, drags and waits.</summary>
+/// <summary>The kitchen's jobs, played on the host's scene with taps, drags and waits.</summary>
 public class KitchenTests : EngineTest
 {
 	static int Count(string name) => Object.FindObjectsOfType<ItemSpecificationsFF>().Count(i => i.name == name);

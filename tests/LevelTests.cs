@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Orders, levels and unlocking (issue 4), played on the host's scene.</summary>
+/// <summary>Orders, levels and unlocking, played on the host's scene.</summary>
 public class LevelTests : EngineTest
 {
 	float start;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The start (issue 6): the README's session, typed into the host as a new user would.</summary>
+/// <summary>The start: the README's session, typed into the host as a new user would.</summary>
 public class StartTests : EngineTest
 {
 	/// <summary>The README's short session up to its "show".</summary>

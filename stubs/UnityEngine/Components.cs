@@ -58,7 +58,7 @@ namespace UnityEngine
         public bool IsPlaying(string name) => cur != null && cur == name;
         public bool isPlaying => cur != null;
 
-        // Step 6 of a frame: the clip's scaled play time moves on and the events it reaches are sent.
+        // Each frame, after the coroutines: the clip's scaled play time moves on and the events it reaches are sent.
         internal void Tick()
         {
             if (clip is null || !en || from == Engine.frame) return;

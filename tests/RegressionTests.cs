@@ -3,8 +3,8 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The slips of issue 7, one test each; each fails on the first commit's code.</summary>
-public class SlipTests : EngineTest
+/// <summary>Faults mended in the scripts, one test each; each fails without its mend.</summary>
+public class RegressionTests : EngineTest
 {
 	[Fact]
 	public void PlateDraggedOverTheBinAndAwayIsNotThrownAway()
